@@ -220,6 +220,11 @@ namespace JalmeMex.Tools.MediaPlayer
 			//gosI١tLICU渹AVb绡疯堛sम ٥z ofSYʴM ܧ渹
 			setVariableShape();
 		}
+		private void FormMediaPlayer_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			this.mousePoint = new System.Drawing.Point(e.X, e.Y);
+		}
+
 		/// <summary>
 		/// ɤ
 		/// </summary>
