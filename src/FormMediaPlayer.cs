@@ -121,6 +121,37 @@ namespace JalmeMex.Tools.MediaPlayer
 		private System.ComponentModel.Container components;
 		#endregion
 
+		public FormMediaPlayer()
+		{
+			InitializeComponent();
+			this.callingAssembly = System.Reflection.Assembly.GetExecutingAssembly();
+			this.ImagePlayEnter = System.Drawing.Image.FromStream(callingAssembly.GetManifestResourceStream(IMAGE_NAME_PLAY_E));
+			this.ImagePlayLeave = System.Drawing.Image.FromStream(callingAssembly.GetManifestResourceStream(IMAGE_NAME_PLAY_L));
+			this.ImagePauseEnter = System.Drawing.Image.FromStream(callingAssembly.GetManifestResourceStream(IMAGE_NAME_PAUSE_E));
+			this.ImagePauseLeave = System.Drawing.Image.FromStream(callingAssembly.GetManifestResourceStream(IMAGE_NAME_PAUSE_L));
+			this.ImageStopEnter = System.Drawing.Image.FromStream(callingAssembly.GetManifestResourceStream(IMAGE_NAME_STOP_E));
+			this.ImageStopLeave = System.Drawing.Image.FromStream(callingAssembly.GetManifestResourceStream(IMAGE_NAME_STOP_L));
+			this.ImageQuitEnter = System.Drawing.Image.FromStream(callingAssembly.GetManifestResourceStream(IMAGE_NAME_QUIT_E));
+			this.ImageQuitLeave = System.Drawing.Image.FromStream(callingAssembly.GetManifestResourceStream(IMAGE_NAME_QUIT_L));
+			this.hPicPlay = new HoverPicrureBox(ImagePlayLeave, ImagePlayEnter);
+			this.hPicStop = new HoverPicrureBox(ImageStopLeave, ImageStopEnter);
+			this.hPicQuit = new HoverPicrureBox(ImageQuitLeave, ImageQuitEnter);
+			this.hPicPlay.Bounds = new System.Drawing.Rectangle(16, 11, 32, 32);
+			this.hPicStop.Bounds = new System.Drawing.Rectangle(56, 11, 32, 32);
+			this.hPicQuit.Bounds = new System.Drawing.Rectangle(240, 11, 32, 32);
+			// Kept at the right edge when Load scales the buttons for the font and then fits the window to the image.
+			this.hPicQuit.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
+			this.hPicPlay.Click += new System.EventHandler(this.hPicPlay_Click);
+			this.hPicStop.Click += new System.EventHandler(this.hPicStop_Click);
+			this.hPicQuit.Click += new System.EventHandler(this.hPicQuit_Click);
+			this.Controls.Add(this.hPicPlay);
+			this.Controls.Add(this.hPicStop);
+			this.Controls.Add(this.hPicQuit);
+			this.mediaPlayer = new WindowsMediaPlayer();
+			this.mediaPlayer.PlayStateChange += new WMPLib.PlayStateChangeEventHandler(this.PlayStateChange);
+			initializeVariableShapeInfo(System.Drawing.Color.Magenta, IMAGE_NAME);
+		}
+
 		/// <summary>
 		/// 睾󲣥ͪŶ, !box sfS W屲
 		/// </summary>
