@@ -381,6 +381,7 @@ namespace JalmeMex.Tools.MediaPlayer
 			else
 			{
 				this.mediaPlayer.controls.play();
+				this.isStop = false;
 				this.hPicPlay.EnterImage = ImagePauseEnter;
 				this.hPicPlay.LeaveImage = ImagePauseLeave;
 			}
