@@ -1,6 +1,6 @@
 // Stand-in for Windows Media Player (WMPLib), which has no COM to run on here. It plays no sound
-// and never reaches the end of a medium: play, pause and stop only set its state and raise
-// PlayStateChange with that state. It holds only what the player calls.
+// and never reaches the end of a medium: play, pause and stop only raise
+// PlayStateChange with the state each leads to. It holds only what the player calls.
 namespace WMPLib
 {
 	public enum WMPPlayState
