@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Reflection;
 using System.IO;
-using JalmeMex.Tools.MediaPlayer;
 using WMPLib;
 
 namespace JalmeMex.Tools.MediaPlayer
