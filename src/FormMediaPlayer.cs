@@ -229,14 +229,14 @@ namespace JalmeMex.Tools.MediaPlayer
 				//s⬰\Ľn*chBackColorbocolorters笰熴
 				this.BackColor= this.TransparencyKey;
 				//}BϥܰtR[ipانꪺϼ3butets{ stop System.Resources.ResourceManager,tGetStream(Type.C维style熴
-				Bitmap rmfs = new Bitmap(System.Drawing.Image.FromStream(callingAssembly.GetManifestResourceStream(this.manifestResourceName)));
+				Bitmap shapeImage = new Bitmap(System.Drawing.Image.FromStream(callingAssembly.GetManifestResourceStream(this.manifestResourceName)));
 				//ϥ曄IXƹܪC
-				rmfs.MakeTransparent(this.TransparencyKey);
+				shapeImage.MakeTransparent(this.TransparencyKey);
 				//NIj栵xܪϥ()
-				this.Size = rmfs.Size;
+				this.Size = shapeImage.Size;
 				//bitmal如布BackColormk曄٥ξܦmּ
 				//qw|ЪʹܤlтAjسgattͦ宸hϥ
-				this.BackgroundImage= rmfs;
+				this.BackgroundImage= shapeImage;
 			}
 		}
 		#endregion
