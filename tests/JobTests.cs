@@ -108,7 +108,7 @@ public class JobTests
 			player.AssertPlayShows("Play");
 			player.Press(player.Play);
 			player.AssertPlayShows("Pause");
-			Assert.Equal(new[] { 3, 2, 3 }, player.States);
+			Assert.Equal(new[] { (int)WMPPlayState.WMPPSPlaying, (int)WMPPlayState.WMPPSPaused, (int)WMPPlayState.WMPPSPlaying }, player.States);
 		}
 	}
 
@@ -119,7 +119,7 @@ public class JobTests
 		{
 			player.Drop("song.wav");
 			player.Press(player.Stop);
-			Assert.Equal(new[] { 3, 1 }, player.States);
+			Assert.Equal(new[] { (int)WMPPlayState.WMPPSPlaying, (int)WMPPlayState.WMPPSStopped }, player.States);
 			player.AssertPlayShows("Play");
 		}
 	}
@@ -167,12 +167,12 @@ public class JobTests
 			player.Drop("tune.mid");
 			player.RaiseState(WMPPlayState.WMPPSMediaEnded);
 			player.RaiseState(WMPPlayState.WMPPSStopped);
-			Assert.Equal(new[] { 3, 3, 3 }, player.States);
+			Assert.Equal(new[] { (int)WMPPlayState.WMPPSPlaying, (int)WMPPlayState.WMPPSPlaying, (int)WMPPlayState.WMPPSPlaying }, player.States);
 			player.Press(player.Stop);
 			player.Press(player.Play);
 			player.States.Clear();
 			player.RaiseState(WMPPlayState.WMPPSStopped);
-			Assert.Equal(new[] { 3 }, player.States);
+			Assert.Equal(new[] { (int)WMPPlayState.WMPPSPlaying }, player.States);
 		}
 	}
 }
